@@ -5,10 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using COM.Interface;
 using COM.Model;
-using COM.TradeCore;
 using COM.XmlOperate;
 using DB.Database;
-using EIRT.Controls;
 using EIRT.Controls.BizHelper;
 using EIRT.Controls.ContrlOperate;
 using EIRT.Controls.Dialog.View;
@@ -34,6 +32,7 @@ namespace EntrustAll.View
         {
             InitializeComponent();
             InitBuyContent();
+            lstBoxFunc.SelectedIndex = 0;
             chkShowName.IsChecked = true;
             if (!GlobalData.CanNoName)
             {
@@ -173,6 +172,15 @@ namespace EntrustAll.View
             }
         }
 
+        private void lstBoxFunc_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            UIElement[] grids = { dgHold, dgOrder, dgAsset, dgDeal };
+            for (int i = 0; i < grids.Length; i++)
+            {
+                PriceHelper.ShowHide(grids[i], i == lstBoxFunc.SelectedIndex);
+            }
+        }
+
         private void dgHold_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             try
@@ -289,6 +297,7 @@ namespace EntrustAll.View
             Window win = new WinHangTrade(Database.QuoteStock, "1", false, 0, false, numAmount, true, vm.Price);
             win.Owner = Application.Current.MainWindow;
             win.ShowDialog();
+            vm.refreshTrans();
         }
 
         #endregion

@@ -1,7 +1,6 @@
 using COM.Interface;
 using COM.Model;
 using COM.Model.TradeModel;
-using COM.TradeCore;
 using COM.XmlOperate;
 using DB.Database;
 using EifsUCF.Communication;
@@ -9,12 +8,9 @@ using EIRT.Controls.BizHelper;
 using EIRT.Controls.ContrlOperate;
 using EIRT.Controls.Dialog.View;
 using EntrustAll.ViewModel;
-using Eirt.SpotSale.Query;
 using Galriro.SpotSale.T2;
 using Eirt.Trade.HangCtrl;
 using Galriro.SpotSale.T2.Biz;
-using Galriro.SpotSale.T2.Data;
-using HSUCF.Biz.Common;
 using HSUCF.WPF.Controls;
 using System.Windows;
 using System.Windows.Controls;
@@ -34,6 +30,7 @@ namespace EntrustAll.View
         {
             InitializeComponent();
             InitContent();
+            lstBoxFunc.SelectedIndex = 0;
             if (!GlobalData.CanNoName)
             {
                 // Hidden, unlike Collapsed, keeps the checkbox's space in the layout.
@@ -165,6 +162,15 @@ namespace EntrustAll.View
             // The wizard runs only when keyboard entry is enabled, and it passes vm.Update as the
             // callback for the chosen code.
             TradeOperate.ShowKeyboardWizard(txtCode, e.Key, vm.Update, txtCode.Text, 1);
+        }
+
+        private void lstBoxFunc_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            UIElement[] grids = { dgHold, dgOrder, dgAsset, dgDeal };
+            for (int i = 0; i < grids.Length; i++)
+            {
+                PriceHelper.ShowHide(grids[i], i == lstBoxFunc.SelectedIndex);
+            }
         }
 
         private void dgHold_MouseDoubleClick(object sender, MouseButtonEventArgs e)
@@ -309,6 +315,7 @@ namespace EntrustAll.View
                 (decimal)vm.Price                //带入价格
                 ) { Owner = Application.Current.MainWindow };
             win.ShowDialog();
+            vm.refreshTrans();
         }
 
         #endregion

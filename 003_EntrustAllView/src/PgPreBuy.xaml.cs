@@ -7,7 +7,6 @@ using EIRT.Controls.BizHelper;
 using EIRT.Controls.ContrlOperate;
 using EntrustAll.ViewModel;
 using Eirt.Trade.HangCtrl;
-using HSUCF.Biz.Common;
 using HSUCF.WPF.Controls;
 using System.Windows;
 using System.Windows.Controls;

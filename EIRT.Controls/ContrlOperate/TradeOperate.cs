@@ -73,9 +73,9 @@ namespace EIRT.Controls.ContrlOperate
             {
                 return;
             }
-            popup.IsOpen = false;
             string code = lstGoods.SelectedItem.ToString().Split(' ')[0];
             target.Text = code;
+            popup.IsOpen = false;
             pick(code);
         }
     }
