@@ -174,12 +174,12 @@ namespace EifsUCF.Communication
             request.TryGetValue("is_anonymous", out anonymous);
             decimal price = Number(request, "entrust_price");
             decimal amount = Number(request, "entrust_amount");
-            decimal[] hold;
-            holds.TryGetValue(code ?? "", out hold);
             if (code == null || !goods.TryGetValue(code, out good))
             {
                 return Error(1001, "商品不存在");
             }
+            decimal[] hold;
+            holds.TryGetValue(code, out hold);
             if (fixedPrice && good.Mode != FixedPriceMode)
             {
                 return Error(1002, "该商品不是定价商品");
