@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using COM.Message;
+using COM.Model;
+using DB.Database;
 using EifsUCF.Communication;
 
 namespace Galriro.SpotSale.T2.Biz
@@ -23,6 +26,26 @@ namespace Galriro.SpotSale.T2.Biz
                 throw new ErrorMessage(result.Rows[0]["error_info"].ToString());
             }
             return result;
+        }
+
+        /// <summary>
+        /// Sends an entrust for the goods: SubmitEntrustFs for fixed-price goods, else SubmitEntrust;
+        /// is_anonymous only where anonymous entrusts are allowed.
+        /// </summary>
+        public static DataTable SubmitEntrust(QuoteStock quote, string bs, decimal price, decimal amount, bool isAnonymous)
+        {
+            var param = new Dictionary<string, string>
+            {
+                { "stock_code", quote.StockCode },
+                { "entrust_bs", bs },
+                { "entrust_price", price.ToString(CultureInfo.InvariantCulture) },
+                { "entrust_amount", amount.ToString(CultureInfo.InvariantCulture) }
+            };
+            if (GlobalData.CanNoName)
+            {
+                param["is_anonymous"] = isAnonymous ? "1" : "0";
+            }
+            return Request(quote.TradeMode == T2OutCons.FSMode ? T2FuncCons.SubmitEntrustFs : T2FuncCons.SubmitEntrust, param);
         }
     }
 }

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using COM.Message;
-using COM.Model;
 using COM.XmlOperate;
 using DB.Database;
 using Galriro.SpotSale.T2;
@@ -246,31 +245,20 @@ namespace EntrustAll.ViewModel
         public void SubmitTrade()
         {
             string msg = "";
-            if (!CheckPrice(ref msg) || !CheckAmount(ref msg) || !Send(code, price, amount.Value, ref msg))
+            if (!CheckPrice(ref msg) || !CheckAmount(ref msg) || !Send(price, amount.Value, ref msg))
             {
                 ShowMessage(msg);
             }
         }
 
         /// <summary>
-        /// 发送委托，成功后刷新列表和行情
+        /// 发送当前商品的委托，成功后刷新列表和行情
         /// </summary>
-        protected bool Send(string stockCode, decimal entrustPrice, decimal entrustAmount, ref string msg)
+        protected bool Send(decimal entrustPrice, decimal entrustAmount, ref string msg)
         {
-            var param = new Dictionary<string, string>
-            {
-                { "stock_code", stockCode },
-                { "entrust_bs", bs },
-                { "entrust_price", entrustPrice.ToString(CultureInfo.InvariantCulture) },
-                { "entrust_amount", entrustAmount.ToString(CultureInfo.InvariantCulture) }
-            };
-            if (GlobalData.CanNoName)
-            {
-                param["is_anonymous"] = IsNoName ? "1" : "0";
-            }
             try
             {
-                T2Biz.Request(Quote.TradeMode == T2OutCons.FSMode ? T2FuncCons.SubmitEntrustFs : T2FuncCons.SubmitEntrust, param);
+                T2Biz.SubmitEntrust(Quote, bs, entrustPrice, entrustAmount, IsNoName);
             }
             catch (ErrorMessage ex)
             {

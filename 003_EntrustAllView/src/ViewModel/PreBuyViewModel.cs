@@ -45,7 +45,7 @@ namespace EntrustAll.ViewModel
         {
             string msg = "";
             Update(item.StockCode);
-            if (Send(item.StockCode, item.EntrustPrice, item.EntrustAmount, ref msg))
+            if (Send(item.EntrustPrice, item.EntrustAmount, ref msg))
             {
                 PreList.Remove(item);
             }

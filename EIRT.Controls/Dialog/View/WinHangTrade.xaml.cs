@@ -1,11 +1,7 @@
-using System;
-using System.Collections.Generic;
-using System.Globalization;
 using System.Windows;
 using COM.Message;
 using COM.XmlOperate;
 using DB.Database;
-using Galriro.SpotSale.T2;
 using Galriro.SpotSale.T2.Biz;
 using HSUCF.WPF.Controls;
 
@@ -42,17 +38,9 @@ namespace EIRT.Controls.Dialog.View
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
         {
-            var param = new Dictionary<string, string>
-            {
-                { "stock_code", quote.StockCode },
-                { "entrust_bs", bs },
-                { "entrust_price", Convert.ToString(txtPrice.Value, CultureInfo.InvariantCulture) },
-                { "entrust_amount", Convert.ToString(txtAmount.Value, CultureInfo.InvariantCulture) },
-                { "is_anonymous", isAnonymous ? "1" : "0" }
-            };
             try
             {
-                T2Biz.Request(quote.TradeMode == T2OutCons.FSMode ? T2FuncCons.SubmitEntrustFs : T2FuncCons.SubmitEntrust, param);
+                T2Biz.SubmitEntrust(quote, bs, txtPrice.Value ?? 0, txtAmount.Value ?? 0, isAnonymous);
                 DialogResult = true;
             }
             catch (ErrorMessage ex)
