@@ -185,14 +185,17 @@ namespace EntrustAll.View
         {
             try
             {
-                // Any error from the double-click handling is swallowed, and the event is marked
-                // handled only when it succeeds.
+                // The event is marked handled only when the handling succeeds. A double-click
+                // with no row selected does nothing; any other error is shown to the user.
                 vm.DgDoubleClick(dgHold.SelectedItem);
                 e.Handled = true;
             }
-            catch
+            catch (Exception ex)
             {
-                //ignore
+                if (dgHold.SelectedItem != null)
+                {
+                    HsMessageBox.Show(Application.Current.MainWindow, ex.Message, EirtConfig.MsgInfo, MessageBoxButton.OK);
+                }
             }
         }
 

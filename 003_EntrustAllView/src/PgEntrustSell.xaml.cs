@@ -12,6 +12,7 @@ using Galriro.SpotSale.T2;
 using Eirt.Trade.HangCtrl;
 using Galriro.SpotSale.T2.Biz;
 using HSUCF.WPF.Controls;
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -178,11 +179,17 @@ namespace EntrustAll.View
             try
             {
                 e.Handled = true;
-                // The event is marked handled first, and any exception from the double-click
-                // handling is dropped.
+                // The event is marked handled first. A double-click with no row selected does
+                // nothing; any other error from the handling is shown to the user.
                 vm.DgDoubleClick(dgHold.SelectedItem);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                if (dgHold.SelectedItem != null)
+                {
+                    HsMessageBox.Show(Application.Current.MainWindow, ex.Message, EirtConfig.MsgInfo, MessageBoxButton.OK);
+                }
+            }
         }
 
         #region 委托卖出
