@@ -209,7 +209,7 @@ namespace EntrustAll.View
             }
             // A best ask of zero is treated as no offer listed, so the order goes through the
             // normal submit path below.
-            if (Database.QuoteStock.SellOnePic != (decimal)0)
+            if (Database.QuoteStock.SellOnePic != 0)
             {
                 string msg = "";
                 // A price equal to the best ask also counts as reaching it. In that case the

@@ -226,7 +226,7 @@ namespace EntrustAll.View
             string errorStr = "";
             // A price at or below the best bid must pass the price and amount checks and then goes
             // to the delisting dialog. A higher price is submitted directly as an order.
-            if ((decimal)vm.Price <= Database.QuoteStock.BuyOnePic)
+            if (vm.Price <= Database.QuoteStock.BuyOnePic)
             {
                 //校验价格是否合理
                 if (vm.CheckPrice(ref errorStr))
@@ -319,7 +319,7 @@ namespace EntrustAll.View
                 false,          //是否匿名
                 amountI,          //申报数量
                 true,           //带入状态
-                (decimal)vm.Price                //带入价格
+                vm.Price                //带入价格
                 ) { Owner = Application.Current.MainWindow };
             win.ShowDialog();
             vm.refreshTrans();
