@@ -272,7 +272,7 @@ namespace EntrustAll.View
             // An empty amount box reads as 0, and the check below rejects it.
             decimal p = txtAmount.Value ?? 0;
 
-            bool overTop = (p == 0);
+            bool isZero = (p == 0);
             int amountI = 0;
             try
             {
@@ -284,7 +284,7 @@ namespace EntrustAll.View
             catch 
             {
                 //数量超出int32范围时提示用户输入错误
-                if (!overTop)
+                if (!isZero)
                 {
                     string szMsg = IniOperate.GetDisplaySetting("TipBase", "DelistOverLimit", enumBizType.XML_ORDRANSACT_ENTRUSTRATERULE);
                     HsMessageBox.Show(Application.Current.MainWindow, szMsg, EirtConfig.MsgInfo, MessageBoxButton.OK);
